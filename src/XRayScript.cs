@@ -7,7 +7,7 @@ using UnityEngine;
 public class XRayScript : MonoBehaviour
 {
     int oldMask;
-    bool done = false;
+    bool done = true;
     GameObject animal;
 
     public AudioClip beamClip;
@@ -22,7 +22,8 @@ public class XRayScript : MonoBehaviour
 
     void Update()
     {
-        // done makes the cleanup run once, on the first frame the animation is no longer playing.
+        // done is cleared by play, so the cleanup runs once, on the first frame after it that the
+        // animation is no longer playing.
         if (!done && !animation.isPlaying)
         {
             done = true;
@@ -82,6 +83,7 @@ public class XRayScript : MonoBehaviour
         Camera.mainCamera.cullingMask = 1 << 11;
 
 
+        done = false;
         animation.Play();
     }
 }
