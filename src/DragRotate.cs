@@ -76,7 +76,7 @@ public class DragRotate : MonoBehaviour {
 	private void OnTouch(UnityInputDetectorTouch touch){
 		// eulerAngles.z is read in 0..360, and shifting by -360 moves it into the negative range,
 		// e.g. 350 becomes -10.
-		if(minAngle < 0 && currentAngle > 0){
+		if(minAngle < 0 && transform.rotation.eulerAngles.z > 180){
 			currentAngle = -360 + transform.rotation.eulerAngles.z;
 		}else if(minAngle >= 0){
 			currentAngle = transform.rotation.eulerAngles.z;
