@@ -58,6 +58,7 @@ namespace UnityEngine
 			assetFactories.Clear();
 			assets.Clear();
 			Time.frameCount = 0;
+			Input.target = false;
 			Input.Set(Vector3.zero, false);
 			Input.Set(Vector3.zero, false);
 			Random.generator = new System.Random(1);
