@@ -225,11 +225,11 @@ public class ComponentTests : GameTest
 		GameObject head = new GameObject("head");
 		Sprite(head, 2, 2);
 		SM2SpriteGradient gradient = head.AddComponent<SM2SpriteGradient>();
-		Color blue = new Color(0, 0, 1);
-		gradient.topColor = Color.red;
+		Color red = new Color(1, 0, 0), blue = new Color(0, 0, 1);
+		gradient.topColor = red;
 		gradient.bottomColor = blue;
 		Host.Frame();
-		Assert.Equal(new[] { Color.red, blue, blue, Color.red }, head.GetComponent<MeshFilter>().sharedMesh.colors);
+		Assert.Equal(new[] { red, blue, blue, red }, head.GetComponent<MeshFilter>().sharedMesh.colors);
 	}
 
 	// J21

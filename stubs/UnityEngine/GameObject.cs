@@ -88,16 +88,6 @@ namespace UnityEngine
 			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		}
 
-		public void SendMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
 		/// <summary>Calls the method on every MonoBehaviour of this object, private ones too.</summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{

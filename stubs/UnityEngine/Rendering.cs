@@ -121,12 +121,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material sharedMaterial = new Material();
 
-		public Material material
-		{
-			get { return sharedMaterial; }
-			set { sharedMaterial = value; }
-		}
-
 		/// <summary>The mesh's bounds, moved to the object's position.</summary>
 		public Bounds bounds
 		{
@@ -166,9 +160,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
@@ -188,7 +179,6 @@ namespace UnityEngine
 				if (b.max.z < ray.origin.z || b.min.z >= front) continue;
 				front = b.min.z;
 				hit.collider = c;
-				hit.point = new Vector3(ray.origin.x, ray.origin.y, b.min.z);
 			}
 			return hit.collider != null;
 		}
