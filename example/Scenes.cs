@@ -61,11 +61,12 @@ public static class Scenes
 		Sprite(elevator, 2, 2);
 		elevator.AddComponent<elevatorBehaviour>().travelDistance = 5;
 
+		// two ward floors; story 3, the roof, holds no ward
 		for (int floor = 1; floor <= 3; floor++)
 		{
 			Transform f = Obj("floor" + floor, main.transform, 0, 10 * floor, 1).transform;
 			Sprite(f.gameObject, 13.3f, 10);
-			for (int w = 0; w < 2; w++)
+			for (int w = 0; w < 2 && floor < 3; w++)
 			{
 				GameObject ward = Obj("ward" + (2 * (floor - 1) + w), f, w == 0 ? -3 : 3, 0, -0.5f);
 				wardScript ws = ward.AddComponent<wardScript>();
@@ -79,7 +80,8 @@ public static class Scenes
 		Sound(radio, "radioMusic").clip.length = 4;
 		Touchable("windowGlass", main.transform.Find("floor1"), 0, 3, -1, 2, 1.5f, "shine").AddComponent<windowGlassBehaviour>();
 
-		GameObject flowers = Touchable("flowerSet", main.transform.Find("floor2"), -5.5f, 2.5f, -1, 1.5f, 1.5f);
+		Transform floor2 = main.transform.Find("floor2");
+		GameObject flowers = Touchable("flowerSet", floor2, -5.5f, 2.5f, -1, 1.5f, 1.5f);
 		flowers.AddComponent<flowerSetBehaviour>();
 		Anim(flowers, false, "flowerSet", 2, 0.2f, "sprayMove", 0.6f, "sprayWater", 1.2f, "flowerBloom", 1.8f, "sprayPutDown");
 		GameObject spray = Obj("spray", flowers.transform, -0.4f, 0.2f, -0.1f);
@@ -90,14 +92,13 @@ public static class Scenes
 		Sprite(flower, 0.6f, 1, "bloom");
 		flower.AddComponent<flowerBehaviour>();
 
-		Transform floor3 = main.transform.Find("floor3");
-		GameObject fan = Touchable("fan", floor3, -5.5f, 2.5f, -1, 1.2f, 1.2f);
+		GameObject fan = Touchable("fan", floor2, 5.5f, 2.5f, -1, 1.2f, 1.2f);
 		fan.GetComponent<PackedSprite>().AddAnimation("swing", 1, true);
 		fan.GetComponent<PackedSprite>().AddAnimation("slow", 0.5f, false);
 		fan.GetComponent<PackedSprite>().AddAnimation("stop", 0.5f, false);
 		Sound(fan, "fanSound").loop = true;
 		fan.AddComponent<FanBehaviour>().fanStop = Clip("fanStop");
-		Obj("trashArea", floor3, 5, -3.5f, 0).AddComponent<TrashAreaScript>().id = 3;
+		Obj("trashArea", floor2, 5, -3.5f, 0).AddComponent<TrashAreaScript>().id = 2;
 
 		Sound(Obj("sitSound", null, 0, 0, 0), "sitSound");
 		Sound(Obj("doorSound", null, 0, 0, 0), "doorSound");

@@ -19,7 +19,7 @@ public class JobTests : GameTest
 	int Count(string line) { return log.Count(l => l == line); }
 	int At(string line) { int i = log.IndexOf(line); Assert.True(i >= 0, line); return i; }
 
-	/// <summary>Start, the Bear arrives, is seated (and taken to its ward, ward4 on floor 3).</summary>
+	/// <summary>Start, the Bear arrives, is seated (and taken to its ward, ward3 on floor 2).</summary>
 	void Seated() { StartGame(); Play("wait 4", "tap door", "wait 2"); }
 	void InWard() { Seated(); Play("tap MainBearPrefab(Clone)", "wait 2"); }
 
@@ -163,13 +163,14 @@ public class JobTests : GameTest
 	public void J06_WardToysPlayAndCheerTheirFloor()
 	{
 		StartGame();
-		Admit(true); Admit(true); Admit(true); // Bear ward4 (floor 3), Cow ward1 (floor 1), Elephant ward3 (floor 2)
+		Admit(true); Admit(true); Admit(true); // Bear and Elephant on floor 2, Cow on floor 1
 		Play("tap flowerSet", "wait 2.5");
 		foreach (string l in new[] { "[sprite] spray: move", "[sprite] spray: spray", "[sound] spraySound", "[sprite] flower: bloom", "[sprite] WardElephant(Clone): satisfied" }) AssertLogged(l);
-		Drag(3);
+		int cheered = Count("[sprite] WardBear(Clone): satisfied");
 		Play("tap fan", "tap fan");
-		foreach (string l in new[] { "[sprite] fan: swing", "[sound] fanSound", "[sprite] fan: stop", "[sound] fanStop", "[sprite] WardBear(Clone): satisfied" }) AssertLogged(l);
-		Drag(-3); Drag(-3);
+		foreach (string l in new[] { "[sprite] fan: swing", "[sound] fanSound", "[sprite] fan: stop", "[sound] fanStop" }) AssertLogged(l);
+		Assert.True(Count("[sprite] WardBear(Clone): satisfied") > cheered);
+		Drag(-3);
 		Play("tap radio", "tap windowGlass");
 		foreach (string l in new[] { "[sound] radioMusic", "[sprite] radio: play", "[sprite] WardCow(Clone): satisfied", "[sprite] windowGlass: shine" }) AssertLogged(l);
 		Home();
@@ -207,11 +208,11 @@ public class JobTests : GameTest
 		InWard();
 		string lift = Arrive(false).name;
 		BookScript.showBook(true, 1);
-		Assert.Contains("floor=\"3\"", File.ReadAllText(SavePath));
+		Assert.Contains("floor=\"2\"", File.ReadAllText(SavePath));
 		StartGame(); // a new start on the same save
 		Play("wait 2.5");
-		Assert.Equal(4, Find<patientScript>("WardBear(Clone)").wardId);
-		Assert.True(Find<wardScript>("ward4").hasAnimal);
+		Assert.Equal(3, Find<patientScript>("WardBear(Clone)").wardId);
+		Assert.True(Find<wardScript>("ward3").hasAnimal);
 		Assert.Equal(-1, Find<patientScript>(lift).sitId);
 		Assert.Equal(GameObject.Find(lift), Find<elevatorBehaviour>("elevator").getAnimal());
 		Assert.Equal(1, Assert.Single(BookScript.stickers).frame);
@@ -263,7 +264,7 @@ public class JobTests : GameTest
 		Play("tap WardBear(Clone)", "wait 5", "tap backbutton", "wait 5");
 		AssertLogged("miniGame2 cancelled 1 times");
 		Assert.Equal("free_version_main", Application.loadedLevelName);
-		Assert.Equal(4, Find<patientScript>("WardBear(Clone)").wardId);
+		Assert.Equal(3, Find<patientScript>("WardBear(Clone)").wardId);
 		Assert.Null(GameObject.Find("backbutton"));
 		NoErrors();
 	}
@@ -395,6 +396,10 @@ public class JobTests : GameTest
 	{
 		StartGame();
 		for (int i = 0; i < 4; i++) Admit(true);
+		// every ward is taken: no fifth patient comes
+		Play("wait 20");
+		Assert.Equal(4, Main.allAnimals.Count);
+		NoErrors();
 		patientScript[] ps = Main.allAnimals.Select(a => a.GetComponent<patientScript>()).OrderBy(p => p.patientId).ToArray();
 		Assert.Equal(new[] { 0, 1, 2, 3 }, ps.Select(p => p.patientId));
 		Assert.Equal(new[] { MiniGameAnimal.Bear, MiniGameAnimal.Cat, MiniGameAnimal.Cow, MiniGameAnimal.Elephant }, ps.Select(p => p.animalType).OrderBy(a => a));
