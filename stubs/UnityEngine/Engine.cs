@@ -104,7 +104,7 @@ namespace UnityEngine
 	{
 		internal static Dictionary<string, string> values;
 
-		static string FilePath { get { return Path.Combine(Host.DataPath, "PlayerPrefs.txt"); } }
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
 
 		static Dictionary<string, string> Values
 		{
@@ -146,7 +146,7 @@ namespace UnityEngine
 		{
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, string> kv in Values) lines.Add(Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(kv.Value));
-			File.WriteAllLines(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"), lines);
+			File.WriteAllLines(FilePath, lines);
 		}
 	}
 
