@@ -28,13 +28,10 @@ public class ComponentTests : GameTest
 		cam = Cam("Main Camera", null, 0, 0, -10);
 	}
 
-	/// <summary>An object taking touches: a box collider of that size and the input detector.</summary>
+	/// <summary>A square object taking touches, at depth 0.</summary>
 	GameObject Touchable(string name, float x, float y, float size)
 	{
-		GameObject go = Obj(name, null, x, y, 0);
-		go.AddComponent<BoxCollider>().size = new Vector3(size, size, 0.2f);
-		go.AddComponent<UnityInputDetectorBehaviour>();
-		return go;
+		return Build.Touchable(name, null, x, y, 0, size, size);
 	}
 
 	/// <summary>The pointer to that world point, pressed or not, and one frame.</summary>
@@ -54,11 +51,6 @@ public class ComponentTests : GameTest
 	static void Near(Vector3 expected, Vector3 actual)
 	{
 		Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", got " + actual.x + "," + actual.y);
-	}
-
-	int Count(string line)
-	{
-		return log.FindAll(l => l == line).Count;
 	}
 
 	GameStepInfo Step(int id, float x, bool transition)

@@ -43,4 +43,10 @@ public abstract class GameTest
 	{
 		Assert.Contains(line, log);
 	}
+
+	/// <summary>How many times that line was logged.</summary>
+	protected int Count(string line)
+	{
+		return log.FindAll(l => l == line).Count;
+	}
 }

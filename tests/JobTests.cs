@@ -16,7 +16,6 @@ public class JobTests : GameTest
 	float CamY { get { return Camera.main.transform.position.y; } }
 
 	void NoErrors() { Assert.DoesNotContain(log, l => l.StartsWith("ERROR")); }
-	int Count(string line) { return log.Count(l => l == line); }
 	int At(string line) { int i = log.IndexOf(line); Assert.True(i >= 0, line); return i; }
 
 	/// <summary>Start, the Bear arrives, is seated (and taken to its ward, ward3 on floor 2).</summary>
