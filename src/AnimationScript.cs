@@ -238,8 +238,8 @@ using UnityEngine;
 		/// </summary>
 		public void ShowEyeLid()
 		{
-			GameObject gameObject = base.transform.Find("EyelidLeft").gameObject;
-			GameObject gameObject2 = base.transform.Find("EyelidRight").gameObject;
+			Transform gameObject = base.transform.Find("EyelidLeft");
+			Transform gameObject2 = base.transform.Find("EyelidRight");
 			if (gameObject)
 			{
 				gameObject.renderer.enabled = true;

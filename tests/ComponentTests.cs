@@ -126,6 +126,16 @@ public class ComponentTests : GameTest
 		Assert.Null(GameObject.Find("Cat(Clone)"));
 	}
 
+	[Fact]
+	public void ShowEyeLidShowsTheEyelidsThatExist()
+	{
+		GameObject face = new GameObject("face");
+		GameObject lid = Obj("EyelidLeft", face.transform, 0, 0, 0);
+		lid.AddComponent<MeshRenderer>().enabled = false;
+		face.AddComponent<AnimationScript>().ShowEyeLid();
+		Assert.True(lid.renderer.enabled);
+	}
+
 	// J18
 	[Fact]
 	public void StepsRunInIdOrderWithTheCameraMovingToEach()
