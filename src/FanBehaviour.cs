@@ -41,9 +41,9 @@ public class FanBehaviour : MonoBehaviour {
 
 	void OnTouchRelease(UnityInputDetectorTouch t) {
 		if (!isWorking) startFan ();
-		else stopFan ();
+		else { stopFan (); return; }
 		// This uses the TrashAreaScript id as the floor number, with the same two-wards-per-floor
-		// mapping.
+		// mapping. Only a fan that was just started gets here.
 		int id = transform.parent.GetComponentInChildren<TrashAreaScript> ().id;
 		FindAnimalOnBedScript.showSatisfiedOnWard((id - 1) * 2);
 		FindAnimalOnBedScript.showSatisfiedOnWard((id - 1) * 2 + 1);

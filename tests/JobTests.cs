@@ -166,9 +166,12 @@ public class JobTests : GameTest
 		Play("tap flowerSet", "wait 2.5");
 		foreach (string l in new[] { "[sprite] spray: move", "[sprite] spray: spray", "[sound] spraySound", "[sprite] flower: bloom", "[sprite] WardElephant(Clone): satisfied" }) AssertLogged(l);
 		int cheered = Count("[sprite] WardBear(Clone): satisfied");
-		Play("tap fan", "tap fan");
-		foreach (string l in new[] { "[sprite] fan: swing", "[sound] fanSound", "[sprite] fan: stop", "[sound] fanStop" }) AssertLogged(l);
+		Play("tap fan");
 		Assert.True(Count("[sprite] WardBear(Clone): satisfied") > cheered);
+		cheered = Count("[sprite] WardBear(Clone): satisfied");
+		Play("tap fan");
+		foreach (string l in new[] { "[sprite] fan: swing", "[sound] fanSound", "[sprite] fan: stop", "[sound] fanStop" }) AssertLogged(l);
+		Assert.Equal(cheered, Count("[sprite] WardBear(Clone): satisfied")); // a stopped fan cheers nobody
 		Drag(-3);
 		Play("tap radio", "tap windowGlass");
 		foreach (string l in new[] { "[sound] radioMusic", "[sprite] radio: play", "[sprite] WardCow(Clone): satisfied", "[sprite] windowGlass: shine" }) AssertLogged(l);
