@@ -85,8 +85,8 @@ public class Medicine : MonoBehaviour {
 	/// </summary>
 	private void TweenToCorrectPosition(Vector3 tweenToDiff){
 		Vector3 tweenAmount = Vector3.zero;
-		tweenAmount.y += 1.9f + tweenToDiff.x; 
-		tweenAmount.x += 1.1f + tweenToDiff.y; 
+		tweenAmount.y += 1.9f + tweenToDiff.y; 
+		tweenAmount.x += 1.1f + tweenToDiff.x; 
 		
 		iTween.MoveBy(gameObject, iTween.Hash(
 			"amount", tweenAmount,

@@ -244,6 +244,20 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
+	public void PotionDropMovesByItsOffsetFromThePouringPlace()
+	{
+		InWard();
+		Play("tap level12", "tap WardBear(Clone)", "wait 5");
+		Play(Cure12.Take(8).ToArray()); // thermometer and towel
+		Medicine potion = Find<Medicine>("medicine");
+		Vector3 from = potion.transform.position;
+		potion.DropMedicineToMouth(new Vector3(1, 0, 0));
+		Play("wait 0.6");
+		Assert.Equal(from.x + 2.1f, potion.transform.position.x, 3);
+		Assert.Equal(from.y + 1.9f, potion.transform.position.y, 3);
+	}
+
+	[Fact]
 	public void J10_ScopeCatchesABacterium()
 	{
 		InWard();
