@@ -77,8 +77,8 @@ public class BacteriaScript : MonoBehaviour {
 		
 			if ( Vector3.Distance ( transform.position, scope.transform.position ) < distance && !bexpose && !bexplode )
 			{
-				// Counts frames spent under the scope, not seconds, so the catch time depends on
-				// frame rate.
+				// Counts consecutive frames spent under the scope, not seconds, so the catch time
+				// depends on frame rate.
 				if ( ( count += 1 ) >= 5 )
 				{
 					gameObject.GetComponent<PackedSprite>().PlayAnim("caught");
@@ -89,6 +89,10 @@ public class BacteriaScript : MonoBehaviour {
 					preExposeTime = Time.time;
 					count = 0;
 				}
+			}
+			else
+			{
+				count = 0;
 			}
 			
 		}

@@ -112,7 +112,7 @@ public class LoadingScreenScript : MonoBehaviour {
 					MinigameStatistics.GetInstance().TryBeginStatistics(nextScene);
 					Destroy (gameObject);
 					
-					audio.PlayOneShot(closeLoadingClip);
+					AudioSource.PlayClipAtPoint(closeLoadingClip, transform.position);
 				}
 				break;
 			default:

@@ -44,9 +44,9 @@ public class MainScreenOverlay : DispatchingMonoBehaviour {
 	
 	public void ShowParentButton(bool animated){
 		if(animated){
-			AnimationHelper.SetToPercentage(animation, 1.0f);
-		}else{
 			AnimationHelper.SetToPercentageAndPlay(animation, 0.0f);
+		}else{
+			AnimationHelper.SetToPercentage(animation, 1.0f);
 		}
 	}
 	

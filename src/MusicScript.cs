@@ -45,6 +45,8 @@ public class MusicScript : MonoBehaviour {
 	void tryPlay()
 	{
         if (!inited) return;
+        // A source still fading out from an earlier change is dropped at once.
+        if (oldSource != null) Destroy(oldSource);
         oldSource = currentSource;
 
         if (oldSource != null)

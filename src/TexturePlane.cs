@@ -13,6 +13,8 @@ public class TexturePlane : MonoBehaviour {
 	
 	private Vector2 prevTextureSize;
 	
+	private Mesh mesh;
+	
 	private void Start () {
 		Resize(0,0);
 		UpdateNow();
@@ -51,8 +53,9 @@ public class TexturePlane : MonoBehaviour {
 	}
 	
 	private void Resize(float worldWidth, float worldHeight){
-		// Every resize creates a new mesh whose origin is its bottom-left corner.
-		Mesh mesh = new Mesh();
+		// Every resize replaces the mesh with a new one whose origin is its bottom-left corner.
+		if(mesh != null) DestroyImmediate(mesh);
+		mesh = new Mesh();
 		
 		//mesh vertices
 		Vector3[] vertices = new Vector3[4];

@@ -48,6 +48,12 @@ namespace UnityEngine
 			if (oneShot != null) Heard(oneShot);
 		}
 
+		/// <summary>Plays the clip on a source of its own, so it outlives the caller's object.</summary>
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			if (clip != null) Host.Output("[sound] " + clip.name);
+		}
+
 		void Heard(AudioClip sound)
 		{
 			if (!mute) Host.Output("[sound] " + sound.name);
