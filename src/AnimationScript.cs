@@ -34,10 +34,10 @@ using UnityEngine;
 			this.inited = true;
 			// The global "Hand" object starts hidden. Later calls show it only for the cases that
 			// need it.
-			GameObject gameObject = GameObject.Find("Hand");
-			if (gameObject != null)
+			GameObject hand = GameObject.Find("Hand");
+			if (hand != null)
 			{
-				gameObject.renderer.enabled = false;
+				hand.renderer.enabled = false;
 			}
 			// The state switch further down runs AnimationDefault again when the stored state is
 			// Default, so with this flag set the default clips can be started twice.
@@ -238,15 +238,15 @@ using UnityEngine;
 		/// </summary>
 		public void ShowEyeLid()
 		{
-			Transform gameObject = base.transform.Find("EyelidLeft");
-			Transform gameObject2 = base.transform.Find("EyelidRight");
-			if (gameObject)
+			Transform eyelidLeft = base.transform.Find("EyelidLeft");
+			Transform eyelidRight = base.transform.Find("EyelidRight");
+			if (eyelidLeft)
 			{
-				gameObject.renderer.enabled = true;
+				eyelidLeft.renderer.enabled = true;
 			}
-			if (gameObject2)
+			if (eyelidRight)
 			{
-				gameObject2.renderer.enabled = true;
+				eyelidRight.renderer.enabled = true;
 			}
 		}
 
@@ -256,15 +256,15 @@ using UnityEngine;
 		/// </summary>
 		public void HideEyeLid()
 		{
-			Transform transform = base.transform.Find("EyelidLeft");
-			Transform transform2 = base.transform.Find("EyelidRight");
-			if (transform)
+			Transform eyelidLeft = base.transform.Find("EyelidLeft");
+			Transform eyelidRight = base.transform.Find("EyelidRight");
+			if (eyelidLeft)
 			{
-				transform.renderer.enabled = false;
+				eyelidLeft.renderer.enabled = false;
 			}
-			if (transform2)
+			if (eyelidRight)
 			{
-				transform2.renderer.enabled = false;
+				eyelidRight.renderer.enabled = false;
 			}
 			switch (this.miniGameAnimal)
 			{

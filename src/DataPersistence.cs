@@ -38,14 +38,14 @@ public class DataPersistence : MonoBehaviour {
 		doc.Load(Path.Combine(Application.persistentDataPath, "gameData.xml"));
 		// Indexes the sections by position: 0 UserStatistics, 1 Stickers, 2 onFloor, 3 onWard, 4
 		// lastFloorIndex, 5 trash.
-		XmlNode onFloorDoc = doc.FirstChild.ChildNodes[3];
-		foreach(XmlElement item in onFloorDoc.ChildNodes)
+		XmlNode onWardDoc = doc.FirstChild.ChildNodes[3];
+		foreach(XmlElement item in onWardDoc.ChildNodes)
 		{
 			if(int.Parse(item.Attributes["patientId"].Value) == patientId)
 			{
 				if(gameFinished)
 				{
-					onFloorDoc.RemoveChild(item);
+					onWardDoc.RemoveChild(item);
 				}
 				// Stops at the first matching patientId. Removing an element and then continuing
 				// to enumerate the same ChildNodes list would not be reliable.

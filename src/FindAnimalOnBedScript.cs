@@ -32,15 +32,15 @@ public class FindAnimalOnBedScript {
 	/// of patients.
 	/// </summary>
 	public static void showSatisfiedOnWard(int wardId){
-		patientScript[] patientsOnFloor = (patientScript[]) GameObject.FindObjectsOfType (typeof(patientScript));
-		foreach (patientScript p in patientsOnFloor) {
+		patientScript[] allPatients = (patientScript[]) GameObject.FindObjectsOfType (typeof(patientScript));
+		foreach (patientScript p in allPatients) {
 			if (p.wardId==wardId) p.showSatisfiedMood();
 		}
 	}
 
 	private static void addAnimalByWard(int ward,ref List<patientScript> ret) {
-		patientScript[] patientsOnFloor = (patientScript[]) GameObject.FindObjectsOfType (typeof(patientScript));
-		foreach (patientScript p in patientsOnFloor)
+		patientScript[] allPatients = (patientScript[]) GameObject.FindObjectsOfType (typeof(patientScript));
+		foreach (patientScript p in allPatients)
 			if(p.wardId==ward) ret.Add(p);
 	}
 

@@ -24,10 +24,10 @@ public class ForParentsButtonBehaviour : MonoBehaviour {
 			return;
 		}
 
-        BuildingScrollBehaviour cam =  FindObjectOfType(typeof(BuildingScrollBehaviour)) as BuildingScrollBehaviour;
+        BuildingScrollBehaviour building =  FindObjectOfType(typeof(BuildingScrollBehaviour)) as BuildingScrollBehaviour;
         // The parent lock only opens when no loading screen exists and the building is not
         // scrolling.
-        if (LoadingScreenScript.isInstanceNull() && cam.state != BuildingScrollBehaviour.State.ANIMATING)
+        if (LoadingScreenScript.isInstanceNull() && building.state != BuildingScrollBehaviour.State.ANIMATING)
         {
 		    ParentLock pl = UnityObjectHelper.FindObjectByType<ParentLock>();
 		    pl.BringParentLock (gameObject);

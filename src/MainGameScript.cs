@@ -604,9 +604,9 @@ public class MainGameScript : MonoBehaviour
         }
 
         bool hasSitSpot = false;
-        foreach (sitScript sitId in allSits)
+        foreach (sitScript sit in allSits)
         {
-            if (!sitId.hasAnimalOn)
+            if (!sit.hasAnimalOn)
             {
                 hasSitSpot = true;
                 break;
@@ -644,15 +644,15 @@ public class MainGameScript : MonoBehaviour
 
             prefabAnimal = UnityEngine.Object.Instantiate(prefabAnimal) as UnityEngine.Object;
             
-            GameObject animalPrefab = prefabAnimal as GameObject;
+            GameObject newAnimal = prefabAnimal as GameObject;
         
-            animalPrefab.transform.parent = this.transform.root;
+            newAnimal.transform.parent = this.transform.root;
 
-            animalPrefab.GetComponent<patientScript>().animalType = ma;
+            newAnimal.GetComponent<patientScript>().animalType = ma;
 
 
             randomIndex = Mathf2.BetterRandomInt(0, playList.Count - 1);
-            animalPrefab.GetComponent<patientScript>().gameType = playList[randomIndex];
+            newAnimal.GetComponent<patientScript>().gameType = playList[randomIndex];
 
             Debug.Log(">>>> assigned game: " + playList[randomIndex]);
 
@@ -680,16 +680,16 @@ public class MainGameScript : MonoBehaviour
                 ++patientId;
             }
 
-            animalPrefab.GetComponent<patientScript>().patientId = patientId;
-            animalPrefab.transform.position = this.animalDefaultPosition;
+            newAnimal.GetComponent<patientScript>().patientId = patientId;
+            newAnimal.transform.position = this.animalDefaultPosition;
            
-            elevator.addAnimal(animalPrefab);
+            elevator.addAnimal(newAnimal);
    
 
             GameObject.Find("doorBellSound").audio.Play();
 			
-            animalPrefab.GetComponent<UnityInputDetectorBehaviour>().addExternalListener(this.gameObject);
-		    allAnimals.Add(animalPrefab);
+            newAnimal.GetComponent<UnityInputDetectorBehaviour>().addExternalListener(this.gameObject);
+		    allAnimals.Add(newAnimal);
             DataPersistence.SaveData();
         }
 

@@ -9,7 +9,7 @@ public class MinigameStatistics
 	/// Holds the last loading scene of any kind, while currentScene holds only the last minigame
 	/// and is used in log lines.
 	/// </summary>
-	private static string currentScece = string.Empty;
+	private static string lastLoadedScene = string.Empty;
 	private string currentScene;
 	
 	
@@ -33,7 +33,7 @@ public class MinigameStatistics
 	public void OnBackButtonPressed()
 	{
 		// Cancels only when the last loaded scene is a minigame.
-		if(IsMinigame(currentScece))
+		if(IsMinigame(lastLoadedScene))
 		{
 			OnMinigameCancelled();
 		}
@@ -41,7 +41,7 @@ public class MinigameStatistics
 	
 	public void TryBeginStatistics(string currentLoadingScene)
 	{		
-		currentScece = currentLoadingScene;
+		lastLoadedScene = currentLoadingScene;
 		if(IsMinigame(currentLoadingScene))
 		{
 			OnMinigameStarted(currentLoadingScene);

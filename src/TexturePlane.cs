@@ -73,14 +73,14 @@ public class TexturePlane : MonoBehaviour {
 		colors[3] = color;			
 			
 		//mesh triangles
-		int[] uvMap = new int[6];
+		int[] triangles = new int[6];
  		// Two triangles, 0-1-2 and 0-2-3, cover the quad.
- 		uvMap[0] = 0;
-		uvMap[1] = 1;
-		uvMap[2] = 2;
-		uvMap[3] = 0;
-		uvMap[4] = 2;
-		uvMap[5] = 3;
+ 		triangles[0] = 0;
+		triangles[1] = 1;
+		triangles[2] = 2;
+		triangles[3] = 0;
+		triangles[4] = 2;
+		triangles[5] = 3;
 			
 		//mesh uvs
 		Vector2[] uvs = new Vector2[4];	
@@ -91,7 +91,7 @@ public class TexturePlane : MonoBehaviour {
 		
 		mesh.vertices = vertices;
 		mesh.colors = colors;
-		mesh.triangles = uvMap;
+		mesh.triangles = triangles;
 		mesh.uv = uvs;
 		
 		//recalculate normals & bound

@@ -21,9 +21,9 @@ public class flowerSetBehaviour : MonoBehaviour {
 		spray.sprayWater ();
 		// Both wards on this floor get the satisfied mood, using the same mapping of floor n to
 		// wards 2(n-1) and 2(n-1)+1.
-		int id = transform.parent.GetComponentInChildren<wardScript> ().floor;
-		FindAnimalOnBedScript.showSatisfiedOnWard((id - 1) * 2);
-		FindAnimalOnBedScript.showSatisfiedOnWard((id - 1) * 2 + 1);
+		int floor = transform.parent.GetComponentInChildren<wardScript> ().floor;
+		FindAnimalOnBedScript.showSatisfiedOnWard((floor - 1) * 2);
+		FindAnimalOnBedScript.showSatisfiedOnWard((floor - 1) * 2 + 1);
 	}
 
 	public void sprayMove(){
