@@ -8,11 +8,6 @@ using UnityEngine;
 	/// </summary>
 	public class AnimationScript : MonoBehaviour
 	{
-		public AnimationScript()
-			: base()
-		{
-		}
-
 		private void Awake()
 		{
 		}
@@ -132,8 +127,7 @@ using UnityEngine;
 			{
 				return;
 			}
-			Renderer[] componentsInChildren = GameObject.Find("tears").GetComponentsInChildren<Renderer>();
-			foreach (Renderer renderer in componentsInChildren)
+			foreach (Renderer renderer in GameObject.Find("tears").GetComponentsInChildren<Renderer>())
 			{
 				renderer.enabled = false;
 			}
@@ -355,7 +349,7 @@ using UnityEngine;
 			{
 				GameObject.Find("eyeAnimationLeft").GetComponent<PackedSprite>().PlayAnim(3);
 				GameObject.Find("eyeAnimationRight").GetComponent<PackedSprite>().PlayAnim(3);
-				base.Invoke("PlayDefaultInterval", (float)UnityEngine.Random.Range(1, 5));
+				base.Invoke("PlayDefaultInterval", UnityEngine.Random.Range(1, 5));
 			}
 		}
 

@@ -53,7 +53,6 @@ public class DataPersistence : MonoBehaviour {
 			}
 		}
 		doc.Save(Path.Combine(Application.persistentDataPath, "gameData.xml"));
-		return;
 	}
 
 	/// <summary>
@@ -195,8 +194,6 @@ public class DataPersistence : MonoBehaviour {
 		} else {
 			XmlDocument doc = new XmlDocument ();
 			doc.Load (Path.Combine (Application.persistentDataPath, "gameData.xml"));
-			XmlNode UserStatistics = doc.FirstChild.ChildNodes [0];
-			
 			XmlNode StickerDoc = doc.FirstChild.ChildNodes [1];
 			foreach (XmlElement item in StickerDoc.ChildNodes) {
 				StickerData data = new StickerData();
@@ -250,8 +247,7 @@ public class DataPersistence : MonoBehaviour {
 				animal.GetComponent<patientScript>().patientId=int.Parse(item.Attributes ["patientId"].Value);
 				foreach(wardScript ws in wsArray){
 					if(ws.wardId==int.Parse(item.Attributes ["wardId"].Value)){
-						Vector3 pos=MainGameScript.getWardPosition(ws.transform,animal.transform);
-						animal.transform.position=pos;
+						animal.transform.position=MainGameScript.getWardPosition(ws.transform,animal.transform);
 						animal.GetComponent<patientScript>().wardId=ws.wardId;
 						// The animal is parented to the ward after positioning, which replaces the
 						// root parent set above. If no ward matches, wardId stays at the prefab

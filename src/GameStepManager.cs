@@ -68,7 +68,6 @@ public class GameStepManager : DispatchingMonoBehaviour {
 	}
 	
 	private void FindSteps(){
-		GameStepManager manager = FindObjectOfType(typeof(GameStepManager)) as GameStepManager;
 		GameStepInfo[] foundSteps = FindObjectsOfType(typeof(GameStepInfo)) as GameStepInfo[];
 		
 		steps = new List<GameStepInfo>(foundSteps);

@@ -343,17 +343,17 @@ public class MainGameScript : MonoBehaviour
             if(TrashPieceScript.isPieceIsBeingDragged()) return;
             if(bsb.isDragging()) return;
 			
-            if (t.source.transform.transform == door.transform)
+            if (t.source.transform == door.transform)
             {
 				GameObject.Find("doorSound").audio.Play();
                 door.GetComponent<PackedSprite>().SetAnimCompleteDelegate(OnOpenDoorAnimationDone);
                 door.GetComponent<PackedSprite>().PlayAnim(0);
             }
-            else if(t.source.transform.transform == billboard)
+            else if(t.source.transform == billboard)
             {
                 BookScript.showBook(false, 0);
             }
-            else if (t.source.transform.transform == suitCase)
+            else if (t.source.transform == suitCase)
             {
                 startGame(patientScript.GameType.miniGame5);
             }
@@ -642,7 +642,7 @@ public class MainGameScript : MonoBehaviour
             // e.g. Cat loads "main/animals/MainCatPrefab".
             UnityEngine.Object prefabAnimal = UnityEngine.Resources.Load("main/animals/Main" + System.Enum.GetName(typeof(MiniGameAnimal), ma)+ "Prefab");
 
-            prefabAnimal = UnityEngine.Object.Instantiate(prefabAnimal) as UnityEngine.Object;
+            prefabAnimal = UnityEngine.Object.Instantiate(prefabAnimal);
             
             GameObject newAnimal = prefabAnimal as GameObject;
         

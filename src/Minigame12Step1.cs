@@ -36,7 +36,7 @@ public class Minigame12Step1 : MonoBehaviour {
 		CastAnimal();
 		// The marker is a child of the spawned head, so it must be looked up after CastAnimal.
 		targetMarker = animal.transform.FindChild("thermoMarker").gameObject;
-		head = (AnimationScript)animal.GetComponent<AnimationScript>();
+		head = animal.GetComponent<AnimationScript>();
 		head.showNormalEyes();
 		// add fever gradient
 		gradient = head.gameObject.AddComponent<SM2SpriteGradient>();
@@ -89,7 +89,7 @@ public class Minigame12Step1 : MonoBehaviour {
 		animal = (GameObject)Instantiate(animalRes);
 
 		// after setting SM2TextureLoader -component get the object from scene - static texture is lost if loaded before
-		SM2TextureLoader texLoader = (SM2TextureLoader)FindObjectOfType(typeof(SM2TextureLoader))as SM2TextureLoader;
+		SM2TextureLoader texLoader = (SM2TextureLoader)FindObjectOfType(typeof(SM2TextureLoader));
 		texLoader.AddLoad(animal);
 		
 		Transform animalMarker = transform.Find ("animalMarker");
@@ -214,7 +214,7 @@ public class Minigame12Step1 : MonoBehaviour {
 		EnableCamera(false);
 		
 		// target cam off
-		Camera targetCamera = (Camera)transform.FindChild("camera").camera;
+		Camera targetCamera = transform.FindChild("camera").camera;
 		targetCamera.tag = string.Empty;
 		
 		DestroyImmediate(animal);
@@ -226,7 +226,7 @@ public class Minigame12Step1 : MonoBehaviour {
 	/// camera.
 	/// </summary>
 	private void EnableCamera(bool enable){
-		Camera targetCamera = (Camera)transform.FindChild("camera").camera;
+		Camera targetCamera = transform.FindChild("camera").camera;
 		targetCamera.enabled = enable;
 		AudioListener audioListener = targetCamera.GetComponent<AudioListener>();
 		if(audioListener != null){

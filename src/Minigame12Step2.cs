@@ -47,7 +47,7 @@ public class Minigame12Step2 : MonoBehaviour {
 	
 	public void StartStep(){
 		CastAnimal();
-		head = (AnimationScript)animal.GetComponent<AnimationScript>();
+		head = animal.GetComponent<AnimationScript>();
 		gradient = head.gameObject.AddComponent<SM2SpriteGradient>();
 		gradient.topColor = feverColor;
 		gradient.bottomColor = Color.white;
@@ -70,7 +70,7 @@ public class Minigame12Step2 : MonoBehaviour {
 		GameObject animalRes = (GameObject)Resources.Load("heads/Head-" + casted + " Prefab");
 		animal = (GameObject)Instantiate(animalRes);
 
-		SM2TextureLoader texLoader = (SM2TextureLoader)FindObjectOfType(typeof(SM2TextureLoader))as SM2TextureLoader;
+		SM2TextureLoader texLoader = (SM2TextureLoader)FindObjectOfType(typeof(SM2TextureLoader));
 		texLoader.AddLoad(animal);
 		
 		animal.transform.position = animalMarker.position;
@@ -181,7 +181,7 @@ public class Minigame12Step2 : MonoBehaviour {
 		DestroyImmediate(animal);
 		
 		// So that raycast does not hit this camera
-		Camera targetCamera = (Camera)transform.FindChild("camera").camera;
+		Camera targetCamera = transform.FindChild("camera").camera;
 		targetCamera.tag = string.Empty;
 		
 		GameObject.Find("Step3").GetComponent<Minigame12Step3>().StartStep();
@@ -189,7 +189,7 @@ public class Minigame12Step2 : MonoBehaviour {
 	}
 	
 	private void EnableCamera(bool enable){
-		Camera targetCamera = (Camera)transform.FindChild("camera").camera;
+		Camera targetCamera = transform.FindChild("camera").camera;
 		targetCamera.enabled = enable;
 		AudioListener audioListener = targetCamera.GetComponent<AudioListener>();
 		if(audioListener != null){

@@ -61,7 +61,7 @@ public class Minigame12Step3 : MonoBehaviour {
 		CastAnimal();
 		targetMarker = animal.transform.FindChild("medicineMarker").gameObject;
 
-		head = (AnimationScript)animal.GetComponent<AnimationScript>();
+		head = animal.GetComponent<AnimationScript>();
 		head.showNormalEyes();		
 		
 		Cough();
@@ -90,7 +90,7 @@ public class Minigame12Step3 : MonoBehaviour {
 		GameObject animalRes = (GameObject)Resources.Load("heads/Head-" + casted + " Prefab");
 		animal = (GameObject)Instantiate(animalRes);
 		// after setting SM2TextureLoader -component get the object from scene - static texture is lost if loaded before
-		SM2TextureLoader texLoader = (SM2TextureLoader)FindObjectOfType(typeof(SM2TextureLoader))as SM2TextureLoader;
+		SM2TextureLoader texLoader = (SM2TextureLoader)FindObjectOfType(typeof(SM2TextureLoader));
 		texLoader.AddLoad(animal);
 		
 		animal.transform.position = animalMarker.position;
@@ -210,7 +210,7 @@ public class Minigame12Step3 : MonoBehaviour {
 	}
 	
 	private void EnableCamera(bool enable){
-		Camera targetCamera = (Camera)transform.FindChild("camera").camera;
+		Camera targetCamera = transform.FindChild("camera").camera;
 		targetCamera.enabled = enable;
 		AudioListener audioListener = targetCamera.GetComponent<AudioListener>();
 		if(audioListener != null){

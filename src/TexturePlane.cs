@@ -46,8 +46,8 @@ public class TexturePlane : MonoBehaviour {
 			pixelSize = orthoCameraHeight / screenHeight;
 			pixelSize *= 2.0f;
 			Debug.Log("resize");
-			float width = (float)t.width * pixelSize;
-			float height = (float)t.height * pixelSize;
+			float width = t.width * pixelSize;
+			float height = t.height * pixelSize;
 			Resize(width, height);
 		}
 	}

@@ -29,12 +29,12 @@ public class UnityInputDetectorBehaviour : MonoBehaviour {
 			touch = new UnityInputDetectorTouch();
 			touch.source = this;
 			touch.fingerId = 0;
-			touch.position = (Vector2)Input.mousePosition;
+			touch.position = Input.mousePosition;
 			Send("OnTouch");
 		}
 
 		if (Input.GetMouseButtonUp(0) && touch != null) {
-			touch.position = (Vector2)Input.mousePosition;
+			touch.position = Input.mousePosition;
 			// The hit is taken at the release, before any handler can move or switch off the object.
 			bool over = IsUnderPointer();
 			Send("OnTouchReleaseAnywhere");
