@@ -73,7 +73,6 @@ public class ComponentTests : GameTest
 		return pool;
 	}
 
-	// J16
 	[Fact]
 	public void SoundSettingIsKeptAndMutesThePooledSounds()
 	{
@@ -94,7 +93,6 @@ public class ComponentTests : GameTest
 		Assert.Equal(2, Array.FindAll(pool.GetComponentsInChildren<AudioSource>(), s => s.isPlaying).Length);
 	}
 
-	// J17
 	[Fact]
 	public void XRayShowsTheFullBodyOnLayer11ThenRestoresTheView()
 	{
@@ -136,7 +134,6 @@ public class ComponentTests : GameTest
 		Assert.True(lid.renderer.enabled);
 	}
 
-	// J18
 	[Fact]
 	public void StepsRunInIdOrderWithTheCameraMovingToEach()
 	{
@@ -165,7 +162,6 @@ public class ComponentTests : GameTest
 		AssertLogged("manager OnStepsCompleted");
 	}
 
-	// J19
 	[Fact]
 	public void DragComponentsFollowThePointer()
 	{
@@ -208,7 +204,6 @@ public class ComponentTests : GameTest
 		Near(new Vector3(1, -2, 0), ball.transform.position);
 	}
 
-	// J20
 	[Fact]
 	public void TexturePlaneSizesToItsTextureAndGradientTintsTwoBands()
 	{
@@ -234,7 +229,6 @@ public class ComponentTests : GameTest
 		Assert.Equal(new[] { red, blue, blue, red }, head.GetComponent<MeshFilter>().sharedMesh.colors);
 	}
 
-	// J21
 	[Fact]
 	public void ITweenParamsDriveMoveToAndValueTo()
 	{

@@ -4,7 +4,7 @@ using System.Xml;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs J1-J15 played from the start, then the rules they rest on.</summary>
+/// <summary>The jobs played from the start, then the rules they rest on.</summary>
 public class JobTests : GameTest
 {
 	static readonly string[] Cure12 = { "press Thermometer", "move thermoMarker", "release", "wait 5",
@@ -67,7 +67,7 @@ public class JobTests : GameTest
 	// ---- the jobs ----
 
 	[Fact]
-	public void J01_PatientArrivesByElevatorAndIsSaved()
+	public void PatientArrivesByElevatorAndIsSaved()
 	{
 		StartGame();
 		Play("wait 2.9");
@@ -87,7 +87,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J02_DoorSeatsTheWaitingPatient()
+	public void DoorSeatsTheWaitingPatient()
 	{
 		Seated();
 		patientScript p = Find<patientScript>("MainBearPrefab(Clone)");
@@ -103,7 +103,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J03_SeatedPatientGoesToAWardBed()
+	public void SeatedPatientGoesToAWardBed()
 	{
 		InWard();
 		patientScript p = Find<patientScript>("WardBear(Clone)");
@@ -120,7 +120,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J04_WardPatientStartsItsMiniGame()
+	public void WardPatientStartsItsMiniGame()
 	{
 		InWard();
 		File.Delete(SavePath);
@@ -140,7 +140,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J05_BookBlocksScrollingAndSuitcaseStartsMiniGame5()
+	public void BookBlocksScrollingAndSuitcaseStartsMiniGame5()
 	{
 		StartGame();
 		Play("wait 2.5", "tap billboard");
@@ -159,7 +159,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J06_WardToysPlayAndCheerTheirFloor()
+	public void WardToysPlayAndCheerTheirFloor()
 	{
 		StartGame();
 		Admit(true); Admit(true); Admit(true); // Bear and Elephant on floor 2, Cow on floor 1
@@ -182,7 +182,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J07_DragScrollsAndSnapsUnlessTrashIsDragged()
+	public void DragScrollsAndSnapsUnlessTrashIsDragged()
 	{
 		StartGame();
 		Play("wait 2.5", "press zenleTix", "move door");
@@ -205,7 +205,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J08_HospitalIsRestoredAtStart()
+	public void HospitalIsRestoredAtStart()
 	{
 		InWard();
 		string lift = Arrive(false).name;
@@ -222,7 +222,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J09_FeverGameCuresSavesAndShowsTheBook()
+	public void FeverGameCuresSavesAndShowsTheBook()
 	{
 		InWard();
 		Play("tap level12", "tap WardBear(Clone)", "wait 5", "press Thermometer", "move thermoMarker", "release", "wait 5",
@@ -258,7 +258,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J10_ScopeCatchesABacterium()
+	public void ScopeCatchesABacterium()
 	{
 		InWard();
 		Play("tap WardBear(Clone)", "wait 5");
@@ -274,7 +274,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J11_BackButtonCancelsAndReturnsToHospital()
+	public void BackButtonCancelsAndReturnsToHospital()
 	{
 		InWard();
 		Play("tap WardBear(Clone)", "wait 5", "tap backbutton", "wait 5");
@@ -286,7 +286,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J12_MusicCrossFadesBetweenTracks()
+	public void MusicCrossFadesBetweenTracks()
 	{
 		InWard();
 		GameObject music = GameObject.Find("music(Clone)");
@@ -307,7 +307,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_ParentLockOpensParentsPageAndReturnsAtRoof()
+	public void ParentLockOpensParentsPageAndReturnsAtRoof()
 	{
 		StartGame();
 		Play("wait 2.5");
@@ -327,7 +327,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J14_FullVersionButtonAndPageLanguage()
+	public void FullVersionButtonAndPageLanguage()
 	{
 		Host.Language = SystemLanguage.German;
 		try
@@ -345,7 +345,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J15_StatisticsCountStartsCancelsAndCompletions()
+	public void StatisticsCountStartsCancelsAndCompletions()
 	{
 		InWard();
 		Play("tap level12", "tap WardBear(Clone)", "wait 5", "tap backbutton", "wait 5", "tap WardBear(Clone)", "wait 5");
